@@ -62,9 +62,9 @@ namespace Pelnero.Dematerializare
 
                     Storage.Password password = Isolated.LoadPassword();
 
-                    // Login is asked only when a password other than the placeholder key has been
-                    // stored.
-                    if (!String.Equals(password.Key, "DEFAULT_PASSWORD_PLACEHOLDER"))
+                    // Login is asked only when a password other than the no-password key that the
+                    // password forms write has been stored.
+                    if (!String.Equals(password.Key, "!@#?SADA@!@#!?SS"))
                     {
                         using (Forms.FormLogin login = new Forms.FormLogin())
                         {

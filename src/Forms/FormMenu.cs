@@ -49,6 +49,7 @@ namespace Pelnero.Dematerializare.Forms
 		public FormMenu()
 		{
 			InitializeComponent();
+			SingleInstance.MainForm = this;
 			Icon = ResourceHandler.MainIcon;
 			pictureBox.Image = ResourceHandler.BackgroundFormMenu;
 			
@@ -248,8 +249,8 @@ namespace Pelnero.Dematerializare.Forms
 
 			try {
 				using (Process p = new Process()) {
-					p.StartInfo.FileName = "open";
-					p.StartInfo.Arguments = UserManualPath;
+					p.StartInfo.FileName = UserManualPath;
+					p.StartInfo.UseShellExecute = true;
 					p.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;
 					p.Start();
 					Isolated.SaveInfo("am deschis manualul");

@@ -1,0 +1,9 @@
+namespace Pelnero.Dematerializare.DocumentHandling
+{
+	public enum DocumentState
+	{
+		New,
+		Edit,
+		View
+	}
+}

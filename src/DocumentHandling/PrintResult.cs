@@ -1,0 +1,9 @@
+namespace Pelnero.Dematerializare.DocumentHandling
+{
+	public enum PrintResult
+	{
+		Unknown,
+		SentToPrinter,
+		SentToImageFile
+	}
+}

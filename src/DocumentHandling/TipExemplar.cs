@@ -1,0 +1,8 @@
+namespace Pelnero.Dematerializare.DocumentHandling
+{
+	public enum TipExemplar
+	{
+		Banca,
+		Client
+	}
+}

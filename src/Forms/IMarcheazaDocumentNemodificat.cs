@@ -1,0 +1,7 @@
+namespace Pelnero.Dematerializare.Forms
+{
+	public interface IMarcheazaDocumentNemodificat
+	{
+		void MarcheazaDocumentNemodificat();
+	}
+}
