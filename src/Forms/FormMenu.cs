@@ -251,6 +251,12 @@ namespace Pelnero.Dematerializare.Forms
 				using (Process p = new Process()) {
 					p.StartInfo.FileName = UserManualPath;
 					p.StartInfo.UseShellExecute = true;
+					// Mono's shell execute does not hand a document to xdg-open, so there the
+					// system's viewer is asked for directly.
+					if (Environment.OSVersion.Platform == PlatformID.Unix) {
+						p.StartInfo.FileName = "xdg-open";
+						p.StartInfo.Arguments = "\"" + UserManualPath + "\"";
+					}
 					p.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;
 					p.Start();
 					Isolated.SaveInfo("am deschis manualul");
