@@ -156,9 +156,9 @@ namespace Pelnero.Dematerializare.Forms
                 userControlRezident.Rezident = 1;
             }
 
-            flagRezident = false;
+            flagRezident = (userControlRezident.Rezident != DBNull.Value ? (int)userControlRezident.Rezident == 1 : false);
             // Payers who are not resident may have a foreign ID with letters, while residents are
-            // held to digits. The starting flag of false installs the alphanumeric filter.
+            // held to digits. The starting flag follows the loaded residency, like the handler below.
             textBoxEditorCUI.KeyPress += !flagRezident ? Validations.AlphaNumericKeyPressValidator : Validations.NumericKeyPressValidator;
             userControlRezident.CheckedChanged += delegate {
                 bool f = (userControlRezident.Rezident != DBNull.Value ? (int)userControlRezident.Rezident == 1 : false);

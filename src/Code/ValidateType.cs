@@ -1,0 +1,10 @@
+namespace Pelnero.Dematerializare.Code
+{
+    public enum ValidateType
+    {
+        Numeric,
+        EnglishLettersSpace,
+        EnglishLettersDigitsSpace,
+        EnglishLettersDigitsSpacePlus
+    }
+}
