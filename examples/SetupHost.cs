@@ -2,7 +2,7 @@
 // Commit, with the parameters a setup would pass. Mono's InstallContext wants them without a
 // leading slash, and lowercases their values, so the path is set after parsing.
 //   mcs SetupHost.cs -r:System.Configuration.Install -r:../src/bin/Debug/net48/Dematerializare.exe
-//   mono SetupHost.exe ../src/bin/Debug/net48/Dematerializare.exe UseLocalStore=
+//   MONO_PATH=../src/bin/Debug/net48 mono SetupHost.exe ../src/bin/Debug/net48/Dematerializare.exe UseLocalStore=
 // Leaving out UseLocalStore= writes 1 (user store); UseLocalStore= writes 0 (machine store).
 using System.Collections;
 using System.Configuration.Install;
