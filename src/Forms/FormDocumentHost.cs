@@ -1,20 +1,12 @@
 using System;
 using System.Windows.Forms;
 using Pelnero.Dematerializare.Storage;
-using Pelnero.Dematerializare.Storage.Isolated;
 using Pelnero.Dematerializare.Code;
 using Pelnero.Dematerializare.DocumentHandling;
 using System.Diagnostics;
-using Pelnero.Dematerializare.Content;
-using Pelnero.Dematerializare.ContextValues;
-using Pelnero.Dematerializare.Storage.DataSetRevision;
 using System.Threading;
 using System.Xml;
-using Pelnero.Dematerializare.Printing;
-using Pelnero.Dematerializare.WebServicesProxy.TransferFisiere;
-using Pelnero.Dematerializare.Config.IniFileTranslation;
-using Pelnero.Dematerializare.Storage.DataSetCont;
-using Pelnero.Dematerializare.Storage.DataSetCodificareValuta;
+using static Pelnero.Dematerializare.Storage.DataSetCont;
 
 namespace Pelnero.Dematerializare.Forms
 {
@@ -149,6 +141,10 @@ namespace Pelnero.Dematerializare.Forms
 
             timerAutoSave.Enabled = false;
 
+            // Captured on every close (button, Escape or close box), so CanCloseDocument always asks
+            // when the document has changes.
+            this.documentHandlerHasChanges = this.documentHandler.HasChanges;
+
             if (!CanCloseDocument())
             {
                 e.Cancel = true;
@@ -169,11 +165,6 @@ namespace Pelnero.Dematerializare.Forms
 
         private void ultraButtonCancel_Click(object sender, EventArgs e)
         {
-            // The changes flag is only captured here, so CanCloseDocument prompts only when
-            // closing through this button or Escape. A close by any other path finds the flag
-            // false and closes without asking.
-            this.documentHandlerHasChanges = this.documentHandler.HasChanges;
-
             this.Close();
         }
 
@@ -226,13 +217,13 @@ namespace Pelnero.Dematerializare.Forms
             catch (DocumentHandlerException exc)
             {
                 Trace.WriteLine(exc.ToString(), "FormDocumentHost");
-                IsolatedStorageInternalException.SaveException(exc);
+                Isolated.SaveException(exc);
                 MessageBoxUtil.ShowError(this, this.TitleText, exc.Message);
             }
             catch (Exception exc)
             {
                 Trace.WriteLine(exc.ToString(), "FormDocumentHost");
-                IsolatedStorageInternalException.SaveException(exc);
+                Isolated.SaveException(exc);
                 throw;
             }
 
@@ -289,13 +280,13 @@ namespace Pelnero.Dematerializare.Forms
             catch (DocumentHandlerException exc)
             {
                 Trace.WriteLine(exc.ToString(), "FormDocumentHost");
-                IsolatedStorageInternalException.SaveException(exc);
+                Isolated.SaveException(exc);
                 MessageBoxUtil.ShowError(this, this.TitleText, exc.Message);
             }
             catch (Exception exc)
             {
                 Trace.WriteLine(exc.ToString(), "FormDocumentHost");
-                IsolatedStorageInternalException.SaveException(exc);
+                Isolated.SaveException(exc);
                 throw;
             }
 
@@ -319,13 +310,13 @@ namespace Pelnero.Dematerializare.Forms
             catch (DocumentHandlerException exc)
             {
                 Trace.WriteLine(exc.ToString(), "FormDocumentHost");
-                IsolatedStorageInternalException.SaveException(exc);
+                Isolated.SaveException(exc);
                 MessageBoxUtil.ShowError(this, this.TitleText, exc.Message);
             }
             catch (Exception exc)
             {
                 Trace.WriteLine(exc.ToString(), "FormDocumentHost");
-                IsolatedStorageInternalException.SaveException(exc);
+                Isolated.SaveException(exc);
                 throw;
             }
 
@@ -415,7 +406,7 @@ namespace Pelnero.Dematerializare.Forms
             catch (Exception exc)
             {
                 Trace.WriteLine(exc.ToString(), "DocumentHost");
-                IsolatedStorageInternalException.SaveException(exc);
+                Isolated.SaveException(exc);
             }
         }
 
@@ -486,14 +477,14 @@ namespace Pelnero.Dematerializare.Forms
             catch (DocumentHandlerException exc)
             {
                 Trace.WriteLine(exc.ToString(), "FormDocumentHost");
-                IsolatedStorageInternalException.SaveException(exc);
+                Isolated.SaveException(exc);
                 MessageBoxUtil.ShowError(this, this.TitleText, exc.Message);
                 result = false;
             }
             catch (Exception exc)
             {
                 Trace.WriteLine(exc.ToString(), "FormDocumentHost");
-                IsolatedStorageInternalException.SaveException(exc);
+                Isolated.SaveException(exc);
                 MessageBoxUtil.ShowError(this, this.TitleText, "A aparut o eroare in procesul de salvare a documentului!");
                 result = false;
             }
@@ -540,13 +531,13 @@ namespace Pelnero.Dematerializare.Forms
             catch (DocumentHandlerException exc)
             {
                 Trace.WriteLine(exc.ToString(), "FormDocumentHost");
-                IsolatedStorageInternalException.SaveException(exc);
+                Isolated.SaveException(exc);
                 MessageBoxUtil.ShowError(this, this.TitleText, exc.Message);
             }
             catch (Exception exc)
             {
                 Trace.WriteLine(exc.ToString(), "FormDocumentHost");
-                IsolatedStorageInternalException.SaveException(exc);
+                Isolated.SaveException(exc);
                 MessageBoxUtil.ShowError(this, this.TitleText, "A aparut o eroare in procesul de tiparire a documentului!");
             }
         }
@@ -597,16 +588,23 @@ namespace Pelnero.Dematerializare.Forms
             catch (Exception exc)
             {
                 Trace.WriteLine(exc.ToString(), "FormDocumentHost");
-                IsolatedStorageInternalException.SaveException(exc);
+                Isolated.SaveException(exc);
             }
         }
 
         /// <summary>
-        /// This is called before every autosave, but it has an empty body, so any value still being
-        /// edited in the focused control is not committed first.
+        /// This is called before every autosave: the bindings of the focused control and of its
+        /// parents write their values first, so the value still being edited is saved too.
         /// </summary>
         private void ApplyChangesFocusedControl()
         {
+            for (Control c = GetFocusedControl(this.Controls); c != null; c = c.Parent)
+            {
+                foreach (Binding binding in c.DataBindings)
+                {
+                    binding.WriteValue();
+                }
+            }
         }
 
         private Control GetFocusedControl(Control.ControlCollection controls)
@@ -696,13 +694,13 @@ namespace Pelnero.Dematerializare.Forms
             catch (DocumentHandlerException exc)
             {
                 Trace.WriteLine(exc.ToString(), "FormDocumentHost");
-                IsolatedStorageInternalException.SaveException(exc);
+                Isolated.SaveException(exc);
                 MessageBoxUtil.ShowError(this, this.TitleText, exc.Message);
             }
             catch (Exception exc)
             {
                 Trace.WriteLine(exc.ToString(), "FormDocumentHost");
-                IsolatedStorageInternalException.SaveException(exc);
+                Isolated.SaveException(exc);
                 MessageBoxUtil.ShowError(this, this.TitleText, "A aparut o eroare in procesul de tiparire a documentului!");
             }
         }
@@ -713,7 +711,7 @@ namespace Pelnero.Dematerializare.Forms
         {
             // The isolated-storage record of the current document is cleared once the window has
             // actually closed, after any cancel has already been ruled out in FormClosing.
-            IsolatedStorage.SaveCurrentDocument(null);
+            Isolated.SaveCurrentDocument(null);
         }
 
         private void panelLogo_Click(object sender, EventArgs e)
