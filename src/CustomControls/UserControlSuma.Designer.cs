@@ -37,6 +37,7 @@ namespace Pelnero.Dematerializare.CustomControls
 			this.textBoxParteIntreaga.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.textBoxParteIntreaga.TextMaskFormat = System.Windows.Forms.MaskFormat.ExcludePromptAndLiterals;
 			this.textBoxParteIntreaga.Enter += new System.EventHandler(this.textBoxParteIntreaga_Enter);
+			this.textBoxParteIntreaga.Click += new System.EventHandler(this.textBoxParteIntreaga_Enter);
 			this.textBoxParteIntreaga.KeyDown += new System.Windows.Forms.KeyEventHandler(this.textBox_KeyDown);
 			this.textBoxParteIntreaga.Leave += new System.EventHandler(this.textBoxParteIntreaga_Leave);
 			// 
@@ -56,6 +57,7 @@ namespace Pelnero.Dematerializare.CustomControls
 			this.textBoxParteZecimala.TabIndex = 0;
 			this.textBoxParteZecimala.TextMaskFormat = System.Windows.Forms.MaskFormat.ExcludePromptAndLiterals;
 			this.textBoxParteZecimala.Enter += new System.EventHandler(this.textBoxParteZecimala_Enter);
+			this.textBoxParteZecimala.Click += new System.EventHandler(this.textBoxParteZecimala_Enter);
 			this.textBoxParteZecimala.KeyDown += new System.Windows.Forms.KeyEventHandler(this.textBox_KeyDown);
 			this.textBoxParteZecimala.Leave += new System.EventHandler(this.textBoxParteZecimala_Leave);
 			// 

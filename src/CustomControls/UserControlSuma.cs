@@ -16,6 +16,7 @@ namespace Pelnero.Dematerializare.CustomControls
 		}
 
 
+		// Also on Click: under Mono a click past the last character leaves a caret where typing is rejected.
 		private void textBoxParteIntreaga_Enter(object sender, EventArgs e)
 		{
 			this.textBoxParteIntreaga.Focus();
