@@ -34,7 +34,7 @@ namespace Pelnero.Dematerializare.Tests
         }
 
         [Fact]
-        public void FirstCopyShowsTheMenuAndASecondCopyBacksUpTheStore()
+        public void FirstCopyShowsTheMenuAndLaterCopiesBackUpTheStoreAndForwardATemplate()
         {
             string home = TestStore.Fresh();
             using (Process first = Start(home, string.Empty))
@@ -57,6 +57,19 @@ namespace Pelnero.Dematerializare.Tests
                     string backup = Directory.GetDirectories(Path.Combine(home, "Desktop")).Single();
                     Assert.Equal(first.Id.ToString(), File.ReadAllText(Path.Combine(backup, "MasterPID.txt")).Trim());
                     Assert.False(first.HasExited);
+
+                    // A copy started with a template hands its path to the running one, which imports it.
+                    string template = Path.Combine(home, "importat.demat");
+                    File.WriteAllText(template, StorageTests.Sign("<Template><TemplateID>Importat</TemplateID><TipDoc>OP</TipDoc><DisplayName>Importat</DisplayName><Versiune>2</Versiune><Cod /></Template>", StorageTests.TestKey()));
+                    using (Process third = Start(home, "\"" + template + "\""))
+                    {
+                        Assert.True(third.WaitForExit(60000), "the third copy did not exit");
+                    }
+                    for (int i = 0; i < 60 && !Isolated.ListTemplates().Exists(t => t.TemplateID == "Importat"); i++)
+                    {
+                        Thread.Sleep(500);
+                    }
+                    Assert.Equal("Importat", Isolated.ListTemplates()[0].TemplateID);
                 }
                 finally
                 {

@@ -72,7 +72,7 @@ namespace Pelnero.Dematerializare.Tests
             };
         }
 
-        private static string Sign(string xml, string keyXml)
+        internal static string Sign(string xml, string keyXml)
         {
             var doc = new XmlDocument { PreserveWhitespace = true };
             doc.LoadXml(xml);
@@ -89,7 +89,7 @@ namespace Pelnero.Dematerializare.Tests
             return doc.OuterXml;
         }
 
-        private static string TestKey([CallerFilePath] string source = null)
+        internal static string TestKey([CallerFilePath] string source = null)
         {
             string text = File.ReadAllText(Path.Combine(Path.GetDirectoryName(source), "Data", "PrivateKey0.xml"));
             return text.Substring(text.IndexOf("<RSAKeyValue>"));
