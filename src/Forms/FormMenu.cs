@@ -340,7 +340,14 @@ namespace Pelnero.Dematerializare.Forms
 				"Recomandare",
 				MessageBoxButtons.YesNo,
 				MessageBoxIcon.Information) == DialogResult.Yes) {
-				Process.Start("https://www.bank.example/smartop#cum-functioneaza");
+				string url = "https://www.bank.example/smartop#cum-functioneaza";
+				// As for the manual, Mono's shell execute does not hand a link to xdg-open, so
+				// there the system's browser is asked for directly.
+				if (Environment.OSVersion.Platform == PlatformID.Unix) {
+					Process.Start("xdg-open", "\"" + url + "\"");
+				} else {
+					Process.Start(url);
+				}
 			}
 		}
 		
