@@ -429,6 +429,10 @@ namespace Pelnero.Dematerializare.Forms
                     return true;
                 }
 
+                // Ctrl+S and Ctrl+P click without validating, so the value still being typed is
+                // written first, as for the autosave.
+                this.ApplyChangesFocusedControl();
+
                 this.documentHandler.SaveDocument(delegate(ContRow platitorNou)
                 {
                     bool doit = MessageBoxUtil.AskQuestion(this,
@@ -593,8 +597,8 @@ namespace Pelnero.Dematerializare.Forms
         }
 
         /// <summary>
-        /// This is called before every autosave: the bindings of the focused control and of its
-        /// parents write their values first, so the value still being edited is saved too.
+        /// This is called before every autosave and save: the bindings of the focused control and
+        /// of its parents write their values first, so the value still being edited is saved too.
         /// </summary>
         private void ApplyChangesFocusedControl()
         {

@@ -178,6 +178,45 @@ namespace Pelnero.Dematerializare.Tests
             Assert.Equal("Popescu", recuperat.DocumentData.Tables["Header"].Rows[0]["NumePlatitor"]);
         }
 
+        private static IEnumerable<Control> Descendenti(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendenti(c)));
+        }
+
+        private static TextBox Caseta(FormDocumentHost host, string coloana)
+        {
+            return Descendenti(Camp<DocumentHandler>(host, "documentHandler").FormView).OfType<TextBox>()
+                .First(t => t.DataBindings.Cast<Binding>().Any(b => b.BindingMemberInfo.BindingField == coloana));
+        }
+
+        /// <summary>Ctrl+S stores the value still being typed, and the box keeps showing it.</summary>
+        [Fact]
+        public void CtrlS_SavesTheValueBeingTyped()
+        {
+            TestStore.Fresh();
+            var host = new FormDocumentHost();
+            string afisat = null;
+            Modal.Run(() => host.CreateDocument(null, Sablon("OP")),
+                form =>
+                {
+                    TextBox reprezentand = Caseta(host, "Reprezentand");
+                    reprezentand.Focus();
+                    reprezentand.Text = "Chirie";
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(host, new object[] { new KeyEventArgs(Keys.Control | Keys.S) });
+                    return true;
+                },
+                Modal.Answer(DialogResult.OK, f =>
+                {
+                    afisat = Caseta(host, "Reprezentand").Text;
+                    host.BeginInvoke((Action)host.Close);
+                }));
+
+            Assert.Equal("Chirie", afisat);
+            Document stored = Isolated.FindDocument(Camp<DocumentHandler>(host, "documentHandler").CurrentDocument.IDDocument);
+            Assert.Equal("Chirie", stored.DocumentNode.SelectSingleNode("*/Header/Reprezentand").InnerText);
+        }
+
         /// <summary>Units, teens, tens, hundreds, thousands, millions, "de" and the cents.</summary>
         [Theory]
         [InlineData(0, true, "lei", "zero lei")]
