@@ -139,6 +139,7 @@ namespace Pelnero.Dematerializare.Forms
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormDocumentHost_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormDocumentHost_FormClosed);
             this.Load += new System.EventHandler(this.FormDocumentHost_Load);
+            this.Shown += new System.EventHandler(this.FormDocumentHost_Shown);
             this.panelFill.ResumeLayout(false);
             this.panelOptions.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.infoProvider)).EndInit();

@@ -110,6 +110,17 @@ namespace Pelnero.Dematerializare.Forms
             });
         }
 
+        /// <summary>
+        /// Under Mono every close validates all the controls, so their bindings write the values
+        /// they show (an empty text for a null, 0.000 for 0). Those values are written once the
+        /// document is shown, and the document is marked unchanged then.
+        /// </summary>
+        private void FormDocumentHost_Shown(object sender, EventArgs e)
+        {
+            this.ValidateChildren();
+            this.MarcheazaDocumentNemodificat();
+        }
+
         public void MarcheazaDocumentNemodificat()
         {
             if (this.documentHandler != null)

@@ -217,6 +217,46 @@ namespace Pelnero.Dematerializare.Tests
             Assert.Equal("Chirie", stored.DocumentNode.SelectSingleNode("*/Header/Reprezentand").InnerText);
         }
 
+        /// <summary>
+        /// A new document closed untouched does not ask; one with a typed value asks.
+        /// </summary>
+        [Theory]
+        [InlineData("OP")]
+        [InlineData("OPT")]
+        [InlineData("DPE")]
+        public void Close_AsksOnlyAfterAChange(string tipDoc)
+        {
+            TestStore.Fresh();
+            var neatins = new FormDocumentHost();
+            var modificat = new FormDocumentHost();
+            var intrebari = new List<string>();
+            Modal.Run(() =>
+                {
+                    neatins.CreateDocument(null, Sablon(tipDoc));
+                    modificat.CreateDocument(null, Sablon(tipDoc));
+                },
+                form =>
+                {
+                    neatins.BeginInvoke((Action)neatins.Close);
+                    return true;
+                },
+                form =>
+                {
+                    if (form is QuestionMessageBox)
+                    {
+                        intrebari.Add("neatins");
+                        form.DialogResult = DialogResult.Yes;
+                        return false;
+                    }
+                    Caseta(modificat, "NumePlatitor").Text = "Popescu";
+                    modificat.BeginInvoke((Action)modificat.Close);
+                    return true;
+                },
+                Modal.Answer(DialogResult.Yes, f => intrebari.Add("modificat")));
+
+            Assert.Equal(new[] { "modificat" }, intrebari);
+        }
+
         /// <summary>Units, teens, tens, hundreds, thousands, millions, "de" and the cents.</summary>
         [Theory]
         [InlineData(0, true, "lei", "zero lei")]
