@@ -249,14 +249,7 @@ namespace Pelnero.Dematerializare.Forms
 
 			try {
 				using (Process p = new Process()) {
-					p.StartInfo.FileName = UserManualPath;
-					p.StartInfo.UseShellExecute = true;
-					// Mono's shell execute does not hand a document to xdg-open, so there the
-					// system's viewer is asked for directly.
-					if (Environment.OSVersion.Platform == PlatformID.Unix) {
-						p.StartInfo.FileName = "xdg-open";
-						p.StartInfo.Arguments = "\"" + UserManualPath + "\"";
-					}
+					p.StartInfo = ShellStartInfo(UserManualPath);
 					p.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;
 					p.Start();
 					Isolated.SaveInfo("am deschis manualul");
@@ -340,15 +333,20 @@ namespace Pelnero.Dematerializare.Forms
 				"Recomandare",
 				MessageBoxButtons.YesNo,
 				MessageBoxIcon.Information) == DialogResult.Yes) {
-				string url = "https://www.bank.example/smartop#cum-functioneaza";
-				// As for the manual, Mono's shell execute does not hand a link to xdg-open, so
-				// there the system's browser is asked for directly.
-				if (Environment.OSVersion.Platform == PlatformID.Unix) {
-					Process.Start("xdg-open", "\"" + url + "\"");
-				} else {
-					Process.Start(url);
-				}
+				Process.Start(ShellStartInfo("https://www.bank.example/smartop#cum-functioneaza"));
 			}
+		}
+		
+		/// <summary>
+		/// Mono's shell execute does not hand a document or a link to xdg-open, so there the
+		/// system's opener is asked for directly.
+		/// </summary>
+		private static ProcessStartInfo ShellStartInfo(string target)
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Unix) {
+				return new ProcessStartInfo("xdg-open", "\"" + target + "\"") { UseShellExecute = true };
+			}
+			return new ProcessStartInfo(target) { UseShellExecute = true };
 		}
 		
 		public string UserManualPath {

@@ -145,6 +145,17 @@ namespace Pelnero.Dematerializare.Tests
             }
         }
 
+        private static IEnumerable<Control> Descendenti(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendenti(c)));
+        }
+
+        private static TextBox Caseta(FormDocumentHost host, string coloana)
+        {
+            return Descendenti(Camp<DocumentHandler>(host, "documentHandler").FormView).OfType<TextBox>()
+                .First(t => t.DataBindings.Cast<Binding>().Any(b => b.BindingMemberInfo.BindingField == coloana));
+        }
+
         /// <summary>
         /// The autosave holds the value still being typed in the focused box; the autosave reopens
         /// as the recovered document; closing the window with unsaved changes asks first.
@@ -159,8 +170,7 @@ namespace Pelnero.Dematerializare.Tests
             Modal.Run(() => host.CreateDocument(null, Sablon("OP")),
                 form =>
                 {
-                    TextBox nume = Camp<DocumentHandler>(host, "documentHandler").FormView.Controls.OfType<TextBox>()
-                        .First(t => t.DataBindings.Cast<Binding>().Any(b => b.BindingMemberInfo.BindingField == "NumePlatitor"));
+                    TextBox nume = Caseta(host, "NumePlatitor");
                     nume.Focus();
                     nume.Text = "Popescu";
                     host.GetType().GetMethod("timerAutoSave_Tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(host, new object[] { null, EventArgs.Empty });
@@ -176,17 +186,6 @@ namespace Pelnero.Dematerializare.Tests
             recuperat.LoadDocument(autosave);
             Assert.Equal(DocumentState.Edit, recuperat.CurrentState);
             Assert.Equal("Popescu", recuperat.DocumentData.Tables["Header"].Rows[0]["NumePlatitor"]);
-        }
-
-        private static IEnumerable<Control> Descendenti(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendenti(c)));
-        }
-
-        private static TextBox Caseta(FormDocumentHost host, string coloana)
-        {
-            return Descendenti(Camp<DocumentHandler>(host, "documentHandler").FormView).OfType<TextBox>()
-                .First(t => t.DataBindings.Cast<Binding>().Any(b => b.BindingMemberInfo.BindingField == coloana));
         }
 
         /// <summary>Ctrl+S stores the value still being typed, and the box keeps showing it.</summary>
