@@ -55,8 +55,9 @@ namespace Pelnero.Dematerializare.CustomControls
         {
             get
             {
-                // Blank boxes count as zeros, so the leading spaces from padding still parse.
-                string valoare = Value.Replace(' ', '0');
+                // The leading spaces from padding are dropped, so a minus sign stays first; blank
+                // boxes after the first digit or sign count as zeros.
+                string valoare = Value.TrimStart(' ').Replace(' ', '0');
                 return (valoare == String.Empty) ? new decimal(0) : decimal.Parse(valoare, culture);
             }
             set
@@ -66,7 +67,7 @@ namespace Pelnero.Dematerializare.CustomControls
                 string valueStr = value.ToString(mask, culture);
                 // A formatted value longer than the box count is rejected.
                 if (valueStr.Length > NumDigits)
-                    throw new ArgumentNullException("value");
+                    throw new ArgumentOutOfRangeException("value");
                 // Right-aligns the number by left-padding with spaces, so 13 boxes holding
                 // "1234,50" start with 6 spaces.
                 valueStr = new String(' ', NumDigits - valueStr.Length) + valueStr;

@@ -35,13 +35,14 @@ namespace Pelnero.Dematerializare.CustomControls
 				float y = this.TextOffsetY + line * (size.Height - indent);
 				e.Graphics.DrawLine(Pens.Black, 0, y,this.Width, y);
 			}
+			format.Dispose();
 		}
 
 		[DefaultValue("")]
 		public override string Text
 		{
-			get;
-			set;
+			get { return base.Text; }
+			set { base.Text = value; this.Invalidate(); }
 		}
 
 		[DefaultValue(5)]

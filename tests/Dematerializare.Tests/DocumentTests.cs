@@ -304,6 +304,14 @@ namespace Pelnero.Dematerializare.Tests
             Assert.Equal(13, suma.NumDigits);
             Assert.Equal("      1234,50", suma.Value);
             Assert.Equal(1234.5m, suma.ValueDecimal);
+            suma.ValueDecimal = -12.5m;
+            Assert.Equal(-12.5m, suma.ValueDecimal);
+
+            var linie = new UserControlTextBox();
+            int schimbariText = 0;
+            linie.TextChanged += delegate { schimbariText++; };
+            linie.Text = "Popescu";
+            Assert.Equal(1, schimbariText);
         }
     }
 }
