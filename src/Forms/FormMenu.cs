@@ -267,12 +267,14 @@ namespace Pelnero.Dematerializare.Forms
 		
 		void linkLabelImport_Click(object sender, EventArgs e)
 		{
+			bool importat = false;
 		    try {
 				using (OpenFileDialog dlg = new OpenFileDialog()) {
 					if (dlg.ShowDialog() == DialogResult.OK) {
 						string filePath = dlg.FileName;
 						if (Isolated.RestoreFromFile(filePath)) {
 				            MessageBox.Show("Importul a fost efectuat cu succes! Aplicatia se va restarta automat pentru a incarca noile date.");
+				            importat = true;
                         }
 					}
 				}
@@ -284,6 +286,11 @@ namespace Pelnero.Dematerializare.Forms
 				Trace.WriteLine(ex.ToString(), "linkLabelImport_Click");
 				Isolated.SaveException(ex);
 				MessageBox.Show("Importul datelor a esuat. Va rugam sa reincercati!");
+			}
+			
+			// Only an import that replaced the data needs the restart that loads it.
+			if (!importat) {
+				return;
 			}
 			
 			try {

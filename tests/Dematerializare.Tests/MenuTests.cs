@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -45,6 +46,33 @@ namespace Pelnero.Dematerializare.Tests
             finally
             {
                 Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
+
+        /// <summary>
+        /// A cancelled import imports nothing, so no restart is tried: the file dialog is the only
+        /// window (a refused restart would show its message as a second one).
+        /// </summary>
+        [Fact]
+        public void Import_CancelledDoesNotRestart()
+        {
+            TestStore.Fresh();
+            var ferestre = new HashSet<Form>();
+            using (var menu = new FormMenu())
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && ferestre.Add(f)).ToList())
+                        form.DialogResult = DialogResult.Cancel;
+                };
+                timer.Start();
+
+                typeof(FormMenu).GetMethod("linkLabelImport_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(menu, new object[] { null, EventArgs.Empty });
+
+                Assert.Single(ferestre);
+                Assert.False((bool)typeof(FormMenu).GetField("applicationIsForcedRestart", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(menu));
             }
         }
     }
