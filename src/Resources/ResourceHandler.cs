@@ -100,8 +100,9 @@ namespace Pelnero.Dematerializare.Resources
         #region File images
 
         /// <summary>
-        /// The Bitmap is built while the resource stream is open; the stream is disposed as soon as
-        /// this getter returns.
+        /// An image reads from its stream for as long as it lives, so the Bitmap is built from a
+        /// copy of the resource in memory; the resource stream is disposed as soon as this getter
+        /// returns. The other images are read the same way.
         /// </summary>
         internal static Bitmap Dreptunghiuri
         {
@@ -111,7 +112,9 @@ namespace Pelnero.Dematerializare.Resources
                 Bitmap bitmap;
                 using (Stream imageStream = execAssembly.GetManifestResourceStream("Pelnero.Dematerializare.Resources.prisavik - dreptunghiuri.png"))
                 {
-                    bitmap = (Bitmap)Bitmap.FromStream(imageStream);
+                    MemoryStream copy = new MemoryStream();
+                    imageStream.CopyTo(copy);
+                    bitmap = (Bitmap)Bitmap.FromStream(copy);
                 }
 
                 return bitmap;
@@ -126,7 +129,9 @@ namespace Pelnero.Dematerializare.Resources
                 Bitmap bitmap;
                 using (Stream imageStream = execAssembly.GetManifestResourceStream("Pelnero.Dematerializare.Resources.prisavik - sigla.png"))
                 {
-                    bitmap = (Bitmap)Bitmap.FromStream(imageStream);
+                    MemoryStream copy = new MemoryStream();
+                    imageStream.CopyTo(copy);
+                    bitmap = (Bitmap)Bitmap.FromStream(copy);
                 }
                 return bitmap;
             }
@@ -140,7 +145,9 @@ namespace Pelnero.Dematerializare.Resources
                 Bitmap bitmap;
                 using (Stream imageStream = execAssembly.GetManifestResourceStream("Pelnero.Dematerializare.Resources.sigla_prisavik_print.jpg"))
                 {
-                    bitmap = (Bitmap)Bitmap.FromStream(imageStream);
+                    MemoryStream copy = new MemoryStream();
+                    imageStream.CopyTo(copy);
+                    bitmap = (Bitmap)Bitmap.FromStream(copy);
                 }
                 return bitmap;
             }
@@ -154,7 +161,9 @@ namespace Pelnero.Dematerializare.Resources
                 Bitmap bitmap;
                 using (Stream imageStream = execAssembly.GetManifestResourceStream("Pelnero.Dematerializare.Resources.prisavik - SmartOP.png"))
                 {
-                    bitmap = (Bitmap)Bitmap.FromStream(imageStream);
+                    MemoryStream copy = new MemoryStream();
+                    imageStream.CopyTo(copy);
+                    bitmap = (Bitmap)Bitmap.FromStream(copy);
                 }
                 return bitmap;
             }
@@ -168,7 +177,9 @@ namespace Pelnero.Dematerializare.Resources
                 Bitmap bitmap;
                 using (Stream imageStream = execAssembly.GetManifestResourceStream("Pelnero.Dematerializare.Resources.FormMenu.png"))
                 {
-                    bitmap = (Bitmap)Bitmap.FromStream(imageStream);
+                    MemoryStream copy = new MemoryStream();
+                    imageStream.CopyTo(copy);
+                    bitmap = (Bitmap)Bitmap.FromStream(copy);
                 }
                 return bitmap;
             }
