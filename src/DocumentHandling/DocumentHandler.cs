@@ -581,6 +581,11 @@ namespace Pelnero.Dematerializare.DocumentHandling
 
             result = PrintResult.SentToImageFile;
           }
+
+          foreach (Bitmap bitmap in bm)
+          {
+            bitmap.Dispose();
+          }
         }
         else // print document
         {
@@ -653,7 +658,10 @@ namespace Pelnero.Dematerializare.DocumentHandling
 
     private bool SalveazaImagineDocument(string filePath)
     {
-      return this.SalveazaImagineDocument(filePath, RenderToFile());
+      using (Bitmap bitmap = RenderToFile())
+      {
+        return this.SalveazaImagineDocument(filePath, bitmap);
+      }
     }
 
     private bool SalveazaImagineDocument(string filePath, Bitmap bitmap)
@@ -967,7 +975,7 @@ namespace Pelnero.Dematerializare.DocumentHandling
       {
         foreach (Bitmap bmp in this.bitmapsToDispose)
         {
-          GC.SuppressFinalize(bmp);
+          bmp.Dispose();
         }
       }
       catch (Exception ex)
@@ -1113,12 +1121,11 @@ namespace Pelnero.Dematerializare.DocumentHandling
       get
       {
         // Reports no changes when nothing is loaded or the header state is "Finalizat". Otherwise
-        // it compares the current XML with the snapshot taken by MarcheazaDocumentNemodificat,
-        // ignoring case.
+        // it compares the current XML with the snapshot taken by MarcheazaDocumentNemodificat.
         return CurrentDocument != null &&
                DocumentData != null &&
                !object.Equals(DocumentData.Tables["Header"].Rows[0]["StareDocument"], "Finalizat") &&
-               !string.Equals(this.xmlDocumentInitial, this.GetDocumentXml(), StringComparison.OrdinalIgnoreCase);
+               !string.Equals(this.xmlDocumentInitial, this.GetDocumentXml(), StringComparison.Ordinal);
       }
     }
     
