@@ -9,8 +9,9 @@ namespace Pelnero.Dematerializare.CustomControls
     /// <summary>
     /// Keeps an error message, icon alignment and padding per control, and shows each error as a
     /// small icon control placed to the right of its field, with the message in a shared tooltip.
+    /// The owner disposes it, which releases the tooltip.
     /// </summary>
-    public class CustomErrorProvider : ISupportInitialize
+    public class CustomErrorProvider : ISupportInitialize, IDisposable
     {
         public CustomErrorProvider()
             : this(null)
@@ -60,6 +61,12 @@ namespace Pelnero.Dematerializare.CustomControls
                 var icon = iconControls[control];
                 var tooltip = GetError(control);
                 toolTip.SetToolTip(icon, tooltip);
+                icon.Visible = !string.IsNullOrEmpty(tooltip);
+                if (icon.Parent == null)
+                {
+                    // A control first registered after EndInit gets its icon placed here.
+                    EndInit();
+                }
             }
         }
 
@@ -89,7 +96,7 @@ namespace Pelnero.Dematerializare.CustomControls
 
         /// <summary>
         /// Any setter registers the control, so a control gets an icon as soon as one of its values
-        /// is set; null controls are skipped.
+        /// is set, shown only while its error is not empty; null controls are skipped.
         /// </summary>
         private void AddControl(Control control)
         {
@@ -130,9 +137,15 @@ namespace Pelnero.Dematerializare.CustomControls
                 }
                 var error = GetError(control);
                 toolTip.SetToolTip(icon, error);
+                icon.Visible = !string.IsNullOrEmpty(error);
             }
 
             isInitializing = false;
+        }
+
+        public void Dispose()
+        {
+            toolTip.Dispose();
         }
 
         public ContainerControl ContainerControl { get; set; }

@@ -105,6 +105,7 @@ namespace Pelnero.Dematerializare.Forms
             infoProvider.SetError(textBoxEditorPersonalizare, "Se completeaza fie denumirea oficiala, fie o denumire pentru identificarea facila: ex: Popescu-RON");
             infoProvider.SetError(textBoxEditorDenumire, "Se completeaza denumirea oficiala a beneficiarului/platitorului");
             infoProvider.EndInit();
+            Disposed += delegate { infoProvider.Dispose(); };
 
             // The two checkboxes act as a pair that excludes each other. Setting one raises the
             // other's CheckedChanged, which writes back the value already held, so the chain stops

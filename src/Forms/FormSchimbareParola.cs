@@ -57,6 +57,7 @@ namespace Pelnero.Dematerializare.Forms
             this.infoProvider.ContainerControl = this;
             this.infoProvider.SetError(this.textBoxEditorIntrebare, "Se poate modifica intrebarea de recuperare a parolei");
             this.infoProvider.EndInit();
+            this.Disposed += delegate { this.infoProvider.Dispose(); };
 		}
 
 		#region Desktop 
