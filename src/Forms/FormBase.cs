@@ -58,7 +58,7 @@ namespace Pelnero.Dematerializare.Forms
 
 		private void panelTitle_Paint(object sender, PaintEventArgs e)
 		{
-			SizeF size = e.Graphics.MeasureString(TitleText, MediumFont);
+			SizeF size = e.Graphics.MeasureString(TitleText, LargeFont);
 			float x, y;
 	
 			// Bottom-aligns the text in the 39-pixel bar with a 6-pixel margin: a 20-pixel-high
