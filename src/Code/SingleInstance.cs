@@ -61,6 +61,17 @@ namespace Pelnero.Dematerializare.Code
 
             Boolean timeoutWaiting = timeoutEvent.WaitOne((Int32)(timeout * 1000), false);
 
+            if (!(timeoutWaiting && connected))
+            {
+                // A connect that failed or is still pending gives up its socket here.
+                clientConnection.Close();
+            }
+            if (timeoutWaiting)
+            {
+                // Only once the callback has set it; a pending callback still sets it later.
+                timeoutEvent.Close();
+            }
+
             // Both must hold: the callback finished within the wait and EndConnect succeeded.
             return (timeoutWaiting && connected) ? clientConnection : null;
         }
@@ -179,6 +190,8 @@ namespace Pelnero.Dematerializare.Code
                         if (stopEvent.WaitOne(0, false))
                         {
                             Trace.WriteLine("stopEvent este setat! Iesire fir acceptare conexiuni.", "StartInstanceServer");
+                            clientConnection.Close();
+                            localHostListener.Stop();
                             break;
                         }
 
