@@ -160,10 +160,10 @@ namespace Pelnero.Dematerializare.Forms
             {
                 e.Cancel = true;
                 timerAutoSave.Enabled = autoSaveEnabled;
+                return;
             }
 
-            // This runs even when the close was cancelled, so after a cancelled close on a "DPE"
-            // document the scroll redraw timer is gone for the rest of the dialog's life. For
+            // Only a close that goes ahead stops the scroll redraw timer of a "DPE" document. For
             // other document types timerRefresh is null and the empty catch absorbs the failure.
             try
             {
@@ -245,13 +245,13 @@ namespace Pelnero.Dematerializare.Forms
         /// This searches the control tree depth first for a control named "scrollDocument" and
         /// forwards its Scroll events to panelHost_Scroll. The level counter starts at 0 and is
         /// incremented on entry, so controls deeper than ten levels are never searched. Hitting
-        /// that limit returns true, which also ends the search in the remaining sibling branches.
+        /// that limit returns false, so the search goes on in the remaining sibling branches.
         /// </summary>
         private bool AssignScrollEventRec(Control control, int level)
         {
             level++;
             if (level > 10)
-                return true;
+                return false;
 
             if (control.Name == "scrollDocument")
             {
@@ -412,7 +412,11 @@ namespace Pelnero.Dematerializare.Forms
             try
             {
                 this.timerAutoSave.Enabled = false;
-                this.SalveazaDocument(false);
+                if (!this.SalveazaDocument(false))
+                {
+                    // A refused or failed save leaves the document editable, so autosave resumes.
+                    this.ConfigureAutoSave();
+                }
             }
             catch (Exception exc)
             {
@@ -541,6 +545,10 @@ namespace Pelnero.Dematerializare.Forms
                     {
                         this.Close();
                     }
+                }
+                else
+                {
+                    this.ConfigureAutoSave();
                 }
             }
             catch (DocumentHandlerException exc)
@@ -675,9 +683,9 @@ namespace Pelnero.Dematerializare.Forms
                                     fileDialog.CheckPathExists = true;
                                     fileDialog.DefaultExt = ".png";
                                     fileDialog.Filter = "Imagine jpeg (*.jpeg)|*.jpeg|Imagine gif (*.gif)|*.gif|Imagine png (*.png)|*.png|Imagine bmp (*.bmp)|*.bmp|Imagine tiff (*.tiff)|*.tiff";
-                                    // FilterIndex is 1-based in Windows Forms, so 0 selects the
-                                    // first filter, jpeg, even though DefaultExt is ".png".
-                                    fileDialog.FilterIndex = 0;
+                                    // FilterIndex is 1-based in Windows Forms, so 3 selects png,
+                                    // the filter of DefaultExt.
+                                    fileDialog.FilterIndex = 3;
                                     fileDialog.Title = "SmartOP - Salvare imagine";
 
                                     if (fileDialog.ShowDialog() == DialogResult.OK)
@@ -704,6 +712,10 @@ namespace Pelnero.Dematerializare.Forms
                     {
                         this.Close();
                     }
+                }
+                else
+                {
+                    this.ConfigureAutoSave();
                 }
             }
             catch (DocumentHandlerException exc)
