@@ -7,13 +7,13 @@ namespace Pelnero.Dematerializare.Forms
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private System.Windows.Forms.Button ultraButtonSalvare;
-        private System.Windows.Forms.Button ultraButtonTiparire;
-        private System.Windows.Forms.Button ultraButtonCancel;
+        private System.Windows.Forms.Button buttonSalvare;
+        private System.Windows.Forms.Button buttonTiparire;
+        private System.Windows.Forms.Button buttonCancel;
         private System.Windows.Forms.Panel panelHost;
         private System.Windows.Forms.ErrorProvider infoProvider;
         private System.Windows.Forms.Timer timerAutoSave;
-        private System.Windows.Forms.Button ultraButtonSalvareImagine;
+        private System.Windows.Forms.Button buttonSalvareImagine;
         
         /// <summary> 
         /// Clean up any resources being used.
@@ -38,13 +38,13 @@ namespace Pelnero.Dematerializare.Forms
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormDocumentHost));
-            this.ultraButtonCancel = new System.Windows.Forms.Button();
-            this.ultraButtonTiparire = new System.Windows.Forms.Button();
-            this.ultraButtonSalvare = new System.Windows.Forms.Button();
+            this.buttonCancel = new System.Windows.Forms.Button();
+            this.buttonTiparire = new System.Windows.Forms.Button();
+            this.buttonSalvare = new System.Windows.Forms.Button();
             this.panelHost = new System.Windows.Forms.Panel();
             this.infoProvider = new System.Windows.Forms.ErrorProvider(this.components);
             this.timerAutoSave = new System.Windows.Forms.Timer(this.components);
-            this.ultraButtonSalvareImagine = new System.Windows.Forms.Button();
+            this.buttonSalvareImagine = new System.Windows.Forms.Button();
             this.panelFill.SuspendLayout();
             this.panelOptions.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.infoProvider)).BeginInit();
@@ -60,44 +60,44 @@ namespace Pelnero.Dematerializare.Forms
             // 
             // panelOptions
             // 
-            this.panelOptions.Controls.Add(this.ultraButtonSalvareImagine);
-            this.panelOptions.Controls.Add(this.ultraButtonSalvare);
-            this.panelOptions.Controls.Add(this.ultraButtonTiparire);
-            this.panelOptions.Controls.Add(this.ultraButtonCancel);
-            this.panelOptions.Controls.SetChildIndex(this.ultraButtonCancel, 0);
-            this.panelOptions.Controls.SetChildIndex(this.ultraButtonTiparire, 0);
-            this.panelOptions.Controls.SetChildIndex(this.ultraButtonSalvare, 0);
-            this.panelOptions.Controls.SetChildIndex(this.ultraButtonSalvareImagine, 0);
+            this.panelOptions.Controls.Add(this.buttonSalvareImagine);
+            this.panelOptions.Controls.Add(this.buttonSalvare);
+            this.panelOptions.Controls.Add(this.buttonTiparire);
+            this.panelOptions.Controls.Add(this.buttonCancel);
+            this.panelOptions.Controls.SetChildIndex(this.buttonCancel, 0);
+            this.panelOptions.Controls.SetChildIndex(this.buttonTiparire, 0);
+            this.panelOptions.Controls.SetChildIndex(this.buttonSalvare, 0);
+            this.panelOptions.Controls.SetChildIndex(this.buttonSalvareImagine, 0);
             // 
-            // ultraButtonCancel
+            // buttonCancel
             // 
-            this.ultraButtonCancel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            this.ultraButtonCancel.Location = new System.Drawing.Point(686, 10);
-            this.ultraButtonCancel.Name = "ultraButtonCancel";
-            this.ultraButtonCancel.Size = new System.Drawing.Size(105, 40);
-            this.ultraButtonCancel.TabIndex = 3;
-            this.ultraButtonCancel.Text = "Inapoi";
-            this.ultraButtonCancel.Click += new System.EventHandler(this.ultraButtonCancel_Click);
+            this.buttonCancel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.buttonCancel.Location = new System.Drawing.Point(686, 10);
+            this.buttonCancel.Name = "buttonCancel";
+            this.buttonCancel.Size = new System.Drawing.Size(105, 40);
+            this.buttonCancel.TabIndex = 3;
+            this.buttonCancel.Text = "Inapoi";
+            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             // 
-            // ultraButtonTiparire
+            // buttonTiparire
             // 
-            this.ultraButtonTiparire.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            this.ultraButtonTiparire.Location = new System.Drawing.Point(575, 10);
-            this.ultraButtonTiparire.Name = "ultraButtonTiparire";
-            this.ultraButtonTiparire.Size = new System.Drawing.Size(105, 40);
-            this.ultraButtonTiparire.TabIndex = 2;
-            this.ultraButtonTiparire.Text = "Tiparire";
-            this.ultraButtonTiparire.Click += new System.EventHandler(this.buttonTiparire_Click);
+            this.buttonTiparire.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.buttonTiparire.Location = new System.Drawing.Point(575, 10);
+            this.buttonTiparire.Name = "buttonTiparire";
+            this.buttonTiparire.Size = new System.Drawing.Size(105, 40);
+            this.buttonTiparire.TabIndex = 2;
+            this.buttonTiparire.Text = "Tiparire";
+            this.buttonTiparire.Click += new System.EventHandler(this.buttonTiparire_Click);
             // 
-            // ultraButtonSalvare
+            // buttonSalvare
             // 
-            this.ultraButtonSalvare.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            this.ultraButtonSalvare.Location = new System.Drawing.Point(353, 10);
-            this.ultraButtonSalvare.Name = "ultraButtonSalvare";
-            this.ultraButtonSalvare.Size = new System.Drawing.Size(105, 40);
-            this.ultraButtonSalvare.TabIndex = 0;
-            this.ultraButtonSalvare.Text = "Salvare";
-            this.ultraButtonSalvare.Click += new System.EventHandler(this.buttonSalvare_Click);
+            this.buttonSalvare.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.buttonSalvare.Location = new System.Drawing.Point(353, 10);
+            this.buttonSalvare.Name = "buttonSalvare";
+            this.buttonSalvare.Size = new System.Drawing.Size(105, 40);
+            this.buttonSalvare.TabIndex = 0;
+            this.buttonSalvare.Text = "Salvare";
+            this.buttonSalvare.Click += new System.EventHandler(this.buttonSalvare_Click);
             // 
             // panelHost
             // 
@@ -118,15 +118,15 @@ namespace Pelnero.Dematerializare.Forms
             this.timerAutoSave.Interval = 30000;
             this.timerAutoSave.Tick += new System.EventHandler(this.timerAutoSave_Tick);
             // 
-            // ultraButtonSalvareImagine
+            // buttonSalvareImagine
             // 
-            this.ultraButtonSalvareImagine.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            this.ultraButtonSalvareImagine.Location = new System.Drawing.Point(464, 10);
-            this.ultraButtonSalvareImagine.Name = "ultraButtonSalvareImagine";
-            this.ultraButtonSalvareImagine.Size = new System.Drawing.Size(105, 40);
-            this.ultraButtonSalvareImagine.TabIndex = 1;
-            this.ultraButtonSalvareImagine.Text = "Salvare Imagine";
-            this.ultraButtonSalvareImagine.Click += new System.EventHandler(this.buttonSalvareImagine_Click);
+            this.buttonSalvareImagine.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.buttonSalvareImagine.Location = new System.Drawing.Point(464, 10);
+            this.buttonSalvareImagine.Name = "buttonSalvareImagine";
+            this.buttonSalvareImagine.Size = new System.Drawing.Size(105, 40);
+            this.buttonSalvareImagine.TabIndex = 1;
+            this.buttonSalvareImagine.Text = "Salvare Imagine";
+            this.buttonSalvareImagine.Click += new System.EventHandler(this.buttonSalvareImagine_Click);
             // 
             // FormDocumentHost
             // 

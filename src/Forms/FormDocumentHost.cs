@@ -42,10 +42,10 @@ namespace Pelnero.Dematerializare.Forms
             this.InitializeComponent();
 
             this.documentHandler = new DocumentHandler(this);
-            this.ApplyButtonStyle(ultraButtonSalvare);
-            this.ApplyButtonStyle(ultraButtonTiparire);
-            this.ApplyButtonStyle(ultraButtonCancel);
-            this.ApplyButtonStyle(ultraButtonSalvareImagine);
+            this.ApplyButtonStyle(buttonSalvare);
+            this.ApplyButtonStyle(buttonTiparire);
+            this.ApplyButtonStyle(buttonCancel);
+            this.ApplyButtonStyle(buttonSalvareImagine);
 
             // Ctrl+S, Ctrl+P and Escape are posted with BeginInvoke, so the button click runs
             // after the key event has finished. Setting Handled first stops a later check in the
@@ -59,11 +59,11 @@ namespace Pelnero.Dematerializare.Forms
 
                     EventHandler invoker = delegate(object s1, EventArgs e1)
                     {
-                        this.ultraButtonSalvare.PerformClick();
+                        this.buttonSalvare.PerformClick();
                     };
 
                     e.Handled = true;
-                    this.BeginInvoke(invoker, this.ultraButtonSalvare, EventArgs.Empty);
+                    this.BeginInvoke(invoker, this.buttonSalvare, EventArgs.Empty);
                 }
 
                 if (e.KeyCode == Keys.P
@@ -72,11 +72,11 @@ namespace Pelnero.Dematerializare.Forms
                 {
                     EventHandler invoker = delegate(object s1, EventArgs e1)
                     {
-                        this.ultraButtonTiparire.PerformClick();
+                        this.buttonTiparire.PerformClick();
                     };
 
                     e.Handled = true;
-                    this.BeginInvoke(invoker, this.ultraButtonTiparire, EventArgs.Empty);
+                    this.BeginInvoke(invoker, this.buttonTiparire, EventArgs.Empty);
                 }
 
                 if (e.KeyCode == Keys.Escape
@@ -84,11 +84,11 @@ namespace Pelnero.Dematerializare.Forms
                 {
                     EventHandler invoker = delegate(object s1, EventArgs e1)
                     {
-                        this.ultraButtonCancel.PerformClick();
+                        this.buttonCancel.PerformClick();
                     };
 
                     e.Handled = true;
-                    this.BeginInvoke(invoker, this.ultraButtonCancel, EventArgs.Empty);
+                    this.BeginInvoke(invoker, this.buttonCancel, EventArgs.Empty);
                 }
             });
         }
@@ -174,7 +174,7 @@ namespace Pelnero.Dematerializare.Forms
             
         }
 
-        private void ultraButtonCancel_Click(object sender, EventArgs e)
+        private void buttonCancel_Click(object sender, EventArgs e)
         {
             this.Close();
         }
@@ -402,7 +402,7 @@ namespace Pelnero.Dematerializare.Forms
 
             // Saving stays available only in the New and Edit states. The same states control
             // autosave in ConfigureAutoSave.
-            this.ultraButtonSalvare.Visible = !isReadonly;
+            this.buttonSalvare.Visible = !isReadonly;
 
             this.ConfigureAutoSave();
         }
