@@ -99,8 +99,6 @@ namespace Pelnero.Dematerializare.Forms
 
         private void FormDocumentHost_Load(object sender, EventArgs e)
         {
-            e.ToString();
-
             // Adaugarea keypress event handler-ului ptr toate controalele din forma.
             FormUtils.AddEventsKeys(this, delegate(KeyEventArgs e1)
             {
@@ -257,8 +255,8 @@ namespace Pelnero.Dematerializare.Forms
             {
                 // The control found by name is cast with "as", so a control with this name that is
                 // not a Panel makes the next line throw a NullReferenceException.
-                Panel scrollDocumentComula = control as Panel;
-                scrollDocumentComula.Scroll += new ScrollEventHandler(
+                Panel scrollDocument = control as Panel;
+                scrollDocument.Scroll += new ScrollEventHandler(
                     (s1, e1) =>
                     {
                         this.panelHost_Scroll(null, null);
@@ -450,11 +448,11 @@ namespace Pelnero.Dematerializare.Forms
 
                 this.documentHandler.SaveDocument(delegate(ContRow platitorNou)
                 {
-                    bool doit = MessageBoxUtil.AskQuestion(this,
+                    bool save = MessageBoxUtil.AskQuestion(this,
                         "SmartOP",
                         "Doriti salvarea datelor platitorului?",
                         MessageBoxDefaultButton.Button1);
-                    if (doit)
+                    if (save)
                     {
                         using (FormBeneficiariPlatitoriEdit form = new FormBeneficiariPlatitoriEdit(-1, platitorNou))
                         {
@@ -465,11 +463,11 @@ namespace Pelnero.Dematerializare.Forms
 
                 }, delegate(ContRow beneficiarNou)
                 {
-                    bool doit = MessageBoxUtil.AskQuestion(this,
+                    bool save = MessageBoxUtil.AskQuestion(this,
                         "SmartOP", 
                         "Doriti salvarea datelor beneficiarului?",
                         MessageBoxDefaultButton.Button1);
-                    if (doit)
+                    if (save)
                     {
                         using (FormBeneficiariPlatitoriEdit form = new FormBeneficiariPlatitoriEdit(-1, beneficiarNou))
                         {
