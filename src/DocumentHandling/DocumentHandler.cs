@@ -2,7 +2,6 @@ namespace Pelnero.Dematerializare.DocumentHandling
 {
   using System;
   using System.Collections.Generic;
-  using System.Configuration.Install;
   using System.Data;
   using System.Diagnostics;
   using System.Drawing;
@@ -122,7 +121,7 @@ namespace Pelnero.Dematerializare.DocumentHandling
       // receives Conturi and CommonInstances.
       CompilareTemplate();
 
-      ((FormBase)(object)Parent).TitleText = string.Format("Creare Documente - {0}", CurrentTemplate.DisplayName);
+      ((FormBase)Parent).TitleText = string.Format("Creare Documente - {0}", CurrentTemplate.DisplayName);
 
       IncarcareDateStatice();
 
@@ -292,7 +291,7 @@ namespace Pelnero.Dematerializare.DocumentHandling
 
       CompilareTemplate();
 
-      ((FormBase)(object)Parent).TitleText = string.Format("Creare Documente - {0}", CurrentTemplate.DisplayName);
+      ((FormBase)Parent).TitleText = string.Format("Creare Documente - {0}", CurrentTemplate.DisplayName);
 
       IncarcareDateStatice();
 
@@ -452,24 +451,24 @@ namespace Pelnero.Dematerializare.DocumentHandling
         {
           if (((DataRowView)this.cmgrPlatitori.Current).Row.RowState == DataRowState.Added)
           {
-            DataSetCont.ContRow noulFurnizor = FormBeneficiariPlatitoriEdit.NewContRow;
-            noulFurnizor.Denumire = row["NumePlatitor"] as string;
-            noulFurnizor.Tip = "Platitor";
-            noulFurnizor.IBAN = row["IBANPlatitor"] as string;
-            noulFurnizor["Rezident"] = row["PlatitorRezident"];
-            noulFurnizor.CUICNP = row["CUICNPPlatitor"] as string;
+            DataSetCont.ContRow noulPlatitor = FormBeneficiariPlatitoriEdit.NewContRow;
+            noulPlatitor.Denumire = row["NumePlatitor"] as string;
+            noulPlatitor.Tip = "Platitor";
+            noulPlatitor.IBAN = row["IBANPlatitor"] as string;
+            noulPlatitor["Rezident"] = row["PlatitorRezident"];
+            noulPlatitor.CUICNP = row["CUICNPPlatitor"] as string;
             if (CurrentDocument.TipDoc.ToUpper().Equals("DPE"))
             {
-              noulFurnizor.CodCAEN = row["OrdonatorCodCAEN"] as string;
-              noulFurnizor.Localitate = row["OrdonatorLocalitate"] as string;
-              noulFurnizor.Strada = row["OrdonatorStrada"] as string;
-              noulFurnizor.Numar = row["OrdonatorNr"] as string;
-              noulFurnizor.Telefon = row["OrdonatorTelefon"] as string;
-              noulFurnizor.Fax = row["OrdonatorFax"] as string;
-              noulFurnizor.Email = row["OrdonatorEmail"] as string;
+              noulPlatitor.CodCAEN = row["OrdonatorCodCAEN"] as string;
+              noulPlatitor.Localitate = row["OrdonatorLocalitate"] as string;
+              noulPlatitor.Strada = row["OrdonatorStrada"] as string;
+              noulPlatitor.Numar = row["OrdonatorNr"] as string;
+              noulPlatitor.Telefon = row["OrdonatorTelefon"] as string;
+              noulPlatitor.Fax = row["OrdonatorFax"] as string;
+              noulPlatitor.Email = row["OrdonatorEmail"] as string;
             }
 
-            OnPlatitorNou(noulFurnizor);
+            OnPlatitorNou(noulPlatitor);
           }
 
           if (((DataRowView)this.cmgrBeneficiari.Current).Row.RowState == System.Data.DataRowState.Added)
@@ -534,10 +533,10 @@ namespace Pelnero.Dematerializare.DocumentHandling
       try
       {
         // call PreparePrintView in case a custom implementation is defined into template
-        MethodInfo callPPV = PrintViewType.GetMethod("PreparePrintView", BindingFlags.GetField | BindingFlags.GetProperty | BindingFlags.InvokeMethod | BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null);
-        if (callPPV != null)
+        MethodInfo preparePrintView = PrintViewType.GetMethod("PreparePrintView", BindingFlags.GetField | BindingFlags.GetProperty | BindingFlags.InvokeMethod | BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null);
+        if (preparePrintView != null)
         {
-          callPPV.Invoke(PrintView, null);
+          preparePrintView.Invoke(PrintView, null);
         }
 
         if (!bPrintDocument)
@@ -729,8 +728,8 @@ namespace Pelnero.Dematerializare.DocumentHandling
         controlExemplarClient.Visible = false;
       }
 
-      Bitmap structBanca = new Bitmap(PrintView.Width, PrintView.Height);
-      ImageUtil.DrawToBitmap(structBanca, PrintView);
+      Bitmap bitmapBanca = new Bitmap(PrintView.Width, PrintView.Height);
+      ImageUtil.DrawToBitmap(bitmapBanca, PrintView);
 
       if (controlExemplarBanca != null)
       {
@@ -741,10 +740,10 @@ namespace Pelnero.Dematerializare.DocumentHandling
         controlExemplarClient.Visible = true;
       }
 
-      Bitmap structClient = new Bitmap(PrintView.Width, PrintView.Height);
-      ImageUtil.DrawToBitmap(structClient, PrintView);
+      Bitmap bitmapClient = new Bitmap(PrintView.Width, PrintView.Height);
+      ImageUtil.DrawToBitmap(bitmapClient, PrintView);
 
-      return new Bitmap[] { structBanca, structClient };
+      return new Bitmap[] { bitmapBanca, bitmapClient };
     }
 
     private Bitmap[] GetDocumentImageMultiplePages()
@@ -826,18 +825,18 @@ namespace Pelnero.Dematerializare.DocumentHandling
     /// </summary>
     private Control GetUserControlExemplar(string controlName)
     {
-      MemberInfo[] callExemplarBanca = PrintViewType.GetMember(controlName, BindingFlags.GetField | BindingFlags.GetProperty | BindingFlags.InvokeMethod | BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static);
-      Control controlExemplarBanca = null;
-      if ((callExemplarBanca != null) && (callExemplarBanca.Length > 0))
+      MemberInfo[] members = PrintViewType.GetMember(controlName, BindingFlags.GetField | BindingFlags.GetProperty | BindingFlags.InvokeMethod | BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static);
+      Control control = null;
+      if ((members != null) && (members.Length > 0))
       {
-        controlExemplarBanca = (Control)PrintViewType.InvokeMember(controlName, BindingFlags.GetField | BindingFlags.GetProperty | BindingFlags.InvokeMethod | BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static, null, this.PrintView, null);
+        control = (Control)PrintViewType.InvokeMember(controlName, BindingFlags.GetField | BindingFlags.GetProperty | BindingFlags.InvokeMethod | BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static, null, this.PrintView, null);
       }
-      if (controlExemplarBanca == null)
+      if (control == null)
       {
         Trace.WriteLine("Nu a putut fi identificat " + controlName + " in PrintView!", "DocumentHandler");
       }
 
-      return controlExemplarBanca;
+      return control;
     }
 
     private void ControlSetVisibility(Control[] controls, bool visible)
@@ -861,37 +860,37 @@ namespace Pelnero.Dematerializare.DocumentHandling
 
     private Bitmap RenderToFile()
     {
-      Bitmap[] structs = null;
+      Bitmap[] bitmaps = null;
       Bitmap combined = null;
       try
       {
-        structs = GetDocumentImage();
+        bitmaps = GetDocumentImage();
 
         const float dpi = 96f;
-        structs[0].SetResolution(dpi, dpi);
-        structs[1].SetResolution(dpi, dpi);
+        bitmaps[0].SetResolution(dpi, dpi);
+        bitmaps[1].SetResolution(dpi, dpi);
 
         // The output is the bank copy on top and the client copy below, with 30 pixels between
         // them and a dashed line in the middle (15 pixels down). Both parts are assumed to have
         // the bank copy's size.
-        combined = new Bitmap(structs[0].Width, structs[0].Height * 2 + 30);
+        combined = new Bitmap(bitmaps[0].Width, bitmaps[0].Height * 2 + 30);
         using (Graphics g = Graphics.FromImage(combined))
         {
           g.Clear(Color.White);
-          g.DrawImage(structs[0], 0, 0);
+          g.DrawImage(bitmaps[0], 0, 0);
           using (Pen pen = new Pen(Brushes.Black, 1))
           {
             pen.DashStyle = DashStyle.Dash;
-            g.DrawLine(pen, 0, 15 + structs[0].Height, structs[0].Width, 15 + structs[0].Height);
+            g.DrawLine(pen, 0, 15 + bitmaps[0].Height, bitmaps[0].Width, 15 + bitmaps[0].Height);
           }
-          g.DrawImage(structs[1], 0, 30 + structs[0].Height);
+          g.DrawImage(bitmaps[1], 0, 30 + bitmaps[0].Height);
         }
       }
       finally
       {
         // The two part images are disposed whether or not the combine succeeded. Only the combined
         // bitmap is returned, and the caller owns it.
-        foreach (Bitmap bitmap in structs)
+        foreach (Bitmap bitmap in bitmaps)
         {
           if (bitmap != null)
           {
@@ -995,7 +994,7 @@ namespace Pelnero.Dematerializare.DocumentHandling
 
     private void PrintProcessingCompactForm(PrintPageEventArgs e)
     {
-      Bitmap[] structs = null;
+      Bitmap[] bitmaps = null;
       try
       {
         float pw = 8.3f;  // page width in inches
@@ -1007,35 +1006,35 @@ namespace Pelnero.Dematerializare.DocumentHandling
         // 0.5 - 0.5 = 7.3 inches.
         float unit = e.PageSettings.PaperSize.Width / pw;
 
-        structs = GetDocumentImage();
+        bitmaps = GetDocumentImage();
         // These bitmaps are drawn during the event but only released at EndPrint, so the list
         // keeps them until the whole print job ends.
-        bitmapsToDispose.AddRange(structs); // add bitmaps to list for disposal later
+        bitmapsToDispose.AddRange(bitmaps); // add bitmaps to list for disposal later
 
         // dpi is bitmap pixels per inch once the image is scaled to 7.3 inches. An 876 pixel wide
         // image gives 120. ratio maps pixels straight to printer units, and both keep the aspect
         // ratio.
-        float dpi = structs[0].Width / (pw - pl - pr);
-        float ratio = ((pw - pl - pr) * unit) / structs[0].Width;
-        e.Graphics.DrawImage(structs[0], new RectangleF(pl * unit,
+        float dpi = bitmaps[0].Width / (pw - pl - pr);
+        float ratio = ((pw - pl - pr) * unit) / bitmaps[0].Width;
+        e.Graphics.DrawImage(bitmaps[0], new RectangleF(pl * unit,
                                                         pt * unit,
-                                                        structs[0].Width * ratio,
-                                                        structs[0].Height * ratio));
+                                                        bitmaps[0].Width * ratio,
+                                                        bitmaps[0].Height * ratio));
         using (Pen pen = new Pen(Brushes.Black, 1))
         {
           pen.DashStyle = DashStyle.Dash;
           // The dashed separator sits 10 units below the bank copy, and the client copy starts one
           // more top margin (0.5 inch) lower.
           e.Graphics.DrawLine(pen, pl * unit,
-                              (pt + structs[0].Height / dpi) * unit + 10,
+                              (pt + bitmaps[0].Height / dpi) * unit + 10,
                               e.PageSettings.PaperSize.Width - pr * unit - 50,
-                              (pt + structs[0].Height / dpi) * unit + 10);
+                              (pt + bitmaps[0].Height / dpi) * unit + 10);
         }
 
-        e.Graphics.DrawImage(structs[1], new RectangleF(pl * unit,
-                                                        (2 * pt + structs[0].Height / dpi) * unit,
-                                                        structs[1].Width * ratio,
-                                                        structs[1].Height * ratio));
+        e.Graphics.DrawImage(bitmaps[1], new RectangleF(pl * unit,
+                                                        (2 * pt + bitmaps[0].Height / dpi) * unit,
+                                                        bitmaps[1].Width * ratio,
+                                                        bitmaps[1].Height * ratio));
       }
       finally
       {
