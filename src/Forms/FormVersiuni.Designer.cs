@@ -18,8 +18,8 @@ namespace Pelnero.Dematerializare.Forms {
 
         #region Windows Form Designer generated code
         private System.Windows.Forms.Button buttonCancel;
-        private System.Windows.Forms.Label labelParola2;
-        private System.Windows.Forms.Label labelParola1;
+        private System.Windows.Forms.Label labelOPT;
+        private System.Windows.Forms.Label labelOP;
 
         /// <summary>
         /// Required method for Designer support - do not modify
@@ -27,9 +27,9 @@ namespace Pelnero.Dematerializare.Forms {
         /// </summary>
         private void InitializeComponent() {
             this.buttonCancel = new System.Windows.Forms.Button();
-            this.labelParola2 = new System.Windows.Forms.Label();
-            this.labelParola1 = new System.Windows.Forms.Label();
-            this.labelIntrebare = new System.Windows.Forms.Label();
+            this.labelOPT = new System.Windows.Forms.Label();
+            this.labelOP = new System.Windows.Forms.Label();
+            this.labelDPE = new System.Windows.Forms.Label();
             this.labelVersiuneOP = new System.Windows.Forms.Label();
             this.labelVersiuneOPT = new System.Windows.Forms.Label();
             this.labelVersiuneDPE = new System.Windows.Forms.Label();
@@ -54,9 +54,9 @@ namespace Pelnero.Dematerializare.Forms {
             this.panelFill.Controls.Add(this.labelVersiuneDPE);
             this.panelFill.Controls.Add(this.labelVersiuneOPT);
             this.panelFill.Controls.Add(this.labelVersiuneOP);
-            this.panelFill.Controls.Add(this.labelIntrebare);
-            this.panelFill.Controls.Add(this.labelParola2);
-            this.panelFill.Controls.Add(this.labelParola1);
+            this.panelFill.Controls.Add(this.labelDPE);
+            this.panelFill.Controls.Add(this.labelOPT);
+            this.panelFill.Controls.Add(this.labelOP);
             this.panelFill.Location = new System.Drawing.Point(0, 121);
             this.panelFill.Size = new System.Drawing.Size(398, 117);
             // 
@@ -77,29 +77,29 @@ namespace Pelnero.Dematerializare.Forms {
             this.buttonCancel.Text = "Inapoi";
             this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             // 
-            // labelParola2
+            // labelOPT
             // 
-            this.labelParola2.Location = new System.Drawing.Point(11, 35);
-            this.labelParola2.Name = "labelParola2";
-            this.labelParola2.Size = new System.Drawing.Size(153, 21);
-            this.labelParola2.TabIndex = 2;
-            this.labelParola2.Text = "OPT";
+            this.labelOPT.Location = new System.Drawing.Point(11, 35);
+            this.labelOPT.Name = "labelOPT";
+            this.labelOPT.Size = new System.Drawing.Size(153, 21);
+            this.labelOPT.TabIndex = 2;
+            this.labelOPT.Text = "OPT";
             // 
-            // labelParola1
+            // labelOP
             // 
-            this.labelParola1.Location = new System.Drawing.Point(11, 6);
-            this.labelParola1.Name = "labelParola1";
-            this.labelParola1.Size = new System.Drawing.Size(153, 21);
-            this.labelParola1.TabIndex = 0;
-            this.labelParola1.Text = "OP";
+            this.labelOP.Location = new System.Drawing.Point(11, 6);
+            this.labelOP.Name = "labelOP";
+            this.labelOP.Size = new System.Drawing.Size(153, 21);
+            this.labelOP.TabIndex = 0;
+            this.labelOP.Text = "OP";
             // 
-            // labelIntrebare
+            // labelDPE
             // 
-            this.labelIntrebare.Location = new System.Drawing.Point(11, 64);
-            this.labelIntrebare.Name = "labelIntrebare";
-            this.labelIntrebare.Size = new System.Drawing.Size(166, 21);
-            this.labelIntrebare.TabIndex = 4;
-            this.labelIntrebare.Text = "DPE";
+            this.labelDPE.Location = new System.Drawing.Point(11, 64);
+            this.labelDPE.Name = "labelDPE";
+            this.labelDPE.Size = new System.Drawing.Size(166, 21);
+            this.labelDPE.TabIndex = 4;
+            this.labelDPE.Text = "DPE";
             // 
             // labelVersiuneOP
             // 
@@ -159,7 +159,7 @@ namespace Pelnero.Dematerializare.Forms {
 
         }
         #endregion
-        private System.Windows.Forms.Label labelIntrebare;
+        private System.Windows.Forms.Label labelDPE;
         private System.Windows.Forms.Label labelVersiuneDPE;
         private System.Windows.Forms.Label labelVersiuneOPT;
         private System.Windows.Forms.Label labelVersiuneOP;
