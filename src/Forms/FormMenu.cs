@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using Pelnero.Dematerializare.Code;
+using Pelnero.Dematerializare.CustomControls;
 using Pelnero.Dematerializare.Resources;
 using Pelnero.Dematerializare.Storage;
 
@@ -55,7 +56,7 @@ namespace Pelnero.Dematerializare.Forms
 			
 			linkLabelManual.Enabled = File.Exists(UserManualPath);
 			
-			linkLabelVersiune.Text = string.Format("Versiunea {0}", "1/2015");
+			linkLabelVersiune.Text = string.Format("Versiunea {0}", GetAssemblyControl.Versiune);
 			
 			ApplyLinkStyle(linkLabelDPE);
 			ApplyLinkStyle(linkLabelOPT);
@@ -141,7 +142,7 @@ namespace Pelnero.Dematerializare.Forms
 			TemplateDPE = Templates.Find(t => t.TipDoc == "DPE");
 			
 			// Find returns null when no template has that TipDoc, so the link is disabled. A
-			// disabled LinkLabel raises no Click, so the buttonDocN handlers run only with a
+			// disabled LinkLabel raises no Click, so the OP, OPT and DPE handlers run only with a
 			// non-null template.
 			linkLabelOP.Enabled = (TemplateOP != null);
 			linkLabelOPT.Enabled = (TemplateOPT != null);
@@ -192,27 +193,27 @@ namespace Pelnero.Dematerializare.Forms
 					}
 				}
 			} catch (Exception e) {
-				Trace.WriteLine(e.ToString(), "FormMain");
+				Trace.WriteLine(e.ToString(), "FormMenu");
 				Isolated.SaveException(e);
 				MessageBoxUtil.ShowError(this, this.Text, "A aparut o eroare in procesul de recuperare a documentului!");
 			}
 		}
 
-		void buttonDoc1_Click(object sender, EventArgs e)
+		void buttonOP_Click(object sender, EventArgs e)
 		{
 			using (FormDocumentHost dlg = new FormDocumentHost()) {
 				dlg.CreateDocument(this, TemplateOP);
 			}
 		}
 		
-		void buttonDoc2_Click(object sender, EventArgs e)
+		void buttonOPT_Click(object sender, EventArgs e)
 		{
 			using (FormDocumentHost dlg = new FormDocumentHost()) {
 				dlg.CreateDocument(this, TemplateOPT);
 			}
 		}
 		
-		void buttonDoc3_Click(object sender, EventArgs e)
+		void buttonDPE_Click(object sender, EventArgs e)
 		{
 			using (FormDocumentHost dlg = new FormDocumentHost()) {
 				dlg.CreateDocument(this, TemplateDPE);
@@ -417,7 +418,7 @@ namespace Pelnero.Dematerializare.Forms
 			this.linkLabelDPE.TabStop = true;
 			this.linkLabelDPE.Text = "Dispozitie de Plata Externa";
 			this.linkLabelDPE.VisitedLinkColor = Color.Black;
-			this.linkLabelDPE.Click += new EventHandler(this.buttonDoc3_Click);
+			this.linkLabelDPE.Click += new EventHandler(this.buttonDPE_Click);
 			// 
 			// linkLabelOPT
 			// 
@@ -432,7 +433,7 @@ namespace Pelnero.Dematerializare.Forms
 			this.linkLabelOPT.TabStop = true;
 			this.linkLabelOPT.Text = "Ordin de Plata Trezorerie";
 			this.linkLabelOPT.VisitedLinkColor = Color.Black;
-			this.linkLabelOPT.Click += new EventHandler(this.buttonDoc2_Click);
+			this.linkLabelOPT.Click += new EventHandler(this.buttonOPT_Click);
 			// 
 			// linkLabelOP
 			// 
@@ -447,7 +448,7 @@ namespace Pelnero.Dematerializare.Forms
 			this.linkLabelOP.TabStop = true;
 			this.linkLabelOP.Text = "Ordin de Plata";
 			this.linkLabelOP.VisitedLinkColor = Color.Black;
-			this.linkLabelOP.Click += new EventHandler(this.buttonDoc1_Click);
+			this.linkLabelOP.Click += new EventHandler(this.buttonOP_Click);
 			// 
 			// linkLabelCautare
 			// 
@@ -533,7 +534,7 @@ namespace Pelnero.Dematerializare.Forms
 			this.linkLabelVersiune.Font = new Font("Arial", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
 			this.linkLabelVersiune.LinkColor = Color.Black;
 			this.linkLabelVersiune.Location = new Point(650, 378);
-			this.linkLabelVersiune.Name = "labelVersiune";
+			this.linkLabelVersiune.Name = "linkLabelVersiune";
 			this.linkLabelVersiune.Size = new Size(107, 14);
 			this.linkLabelVersiune.TabIndex = 8;
 			this.linkLabelVersiune.VisitedLinkColor = Color.Black;
