@@ -64,7 +64,7 @@ namespace Pelnero.Dematerializare
 
                     // Login is asked only when a password other than the no-password key that the
                     // password forms write has been stored.
-                    if (!String.Equals(password.Key, "!@#?SADA@!@#!?SS"))
+                    if (!String.Equals(password.Key, Isolated.NoPasswordKey))
                     {
                         using (Forms.FormLogin login = new Forms.FormLogin())
                         {

@@ -133,7 +133,7 @@ namespace Pelnero.Dematerializare.Forms
 			{
 				return;
 			}
-			this.password.Key = "!@#?SADA@!@#!?SS";
+			this.password.Key = Isolated.NoPasswordKey;
 			this.password.SecretQuestion = string.Empty;
 			this.password.SecretAnswer = string.Empty;
 			Isolated.ChangePassword(this.password);

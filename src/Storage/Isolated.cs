@@ -30,7 +30,7 @@ namespace Pelnero.Dematerializare.Storage
         private const string FolderTemplatesStorage = "TemplatesStorage";
 
         // The key the password forms write when the user has no password.
-        private const string NoPasswordKey = "!@#?SADA@!@#!?SS";
+        public const string NoPasswordKey = "!@#?SADA@!@#!?SS";
 
         private const string BackupRoot = "BackupDematerializare";
         private const string BackupVersion = "1";
