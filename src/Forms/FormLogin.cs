@@ -67,8 +67,8 @@ namespace Pelnero.Dematerializare.Forms
 				return;
 			}
 
-			Password dbPassword = Isolated.LoadPassword();
-			if (!String.Equals(password,dbPassword.Key))
+			Password storedPassword = Isolated.LoadPassword();
+			if (!String.Equals(password,storedPassword.Key))
 			{
 				MessageBoxUtil.ShowError(this, this.TitleText, "Parola introdusa este gresita!");
 				this.textBoxEditorPassword.Text = string.Empty;
