@@ -82,7 +82,7 @@ namespace Pelnero.Dematerializare
         /// Blocks until the launched program exits, so setup does not continue while templates are
         /// still being deleted.
         /// </summary>
-        private void RunApplication(String p)
+        private void RunApplication(String arguments)
         {
             if (!Context.Parameters.ContainsKey("assemblypath"))
             {
@@ -96,7 +96,7 @@ namespace Pelnero.Dematerializare
                 process.StartInfo.FileName = assemblyPath;
                 // Two words, matched exactly by Program.PreParseArguments, which runs the job and
                 // quits before any window or single-instance check.
-                process.StartInfo.Arguments = p;
+                process.StartInfo.Arguments = arguments;
                 process.Start();
                 process.WaitForExit();
             }

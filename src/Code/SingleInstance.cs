@@ -59,7 +59,7 @@ namespace Pelnero.Dematerializare.Code
                     }
                 }, null);
 
-            Boolean timeoutWaiting = timeoutEvent.WaitOne((Int32)(timeout * 1000), false);
+            Boolean timeoutWaiting = timeoutEvent.WaitOne(timeout * 1000, false);
 
             if (!(timeoutWaiting && connected))
             {
@@ -198,11 +198,11 @@ namespace Pelnero.Dematerializare.Code
                         // The worker delegate is created once and shared by every client thread.
                         if (clientThreadWorker == null)
                         {
-                            clientThreadWorker = delegate(Object tpcClient)
+                            clientThreadWorker = delegate(Object tcpClient)
                             {
                                 try
                                 {
-                                    TcpClient remoteClient = (TcpClient)tpcClient;
+                                    TcpClient remoteClient = (TcpClient)tcpClient;
                                     NetworkStream ns = remoteClient.GetStream();
 
                                     using (StreamReader sr = new StreamReader(ns))
