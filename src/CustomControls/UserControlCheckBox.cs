@@ -39,11 +39,11 @@ namespace Pelnero.Dematerializare.CustomControls
 				}
 			}
 
-			SizeF textEx = e.Graphics.MeasureString(this.Text, this.Font);
+			SizeF textSize = e.Graphics.MeasureString(this.Text, this.Font);
 			// Text is centred vertically on its measured height and starts SPACE pixels after the
 			// box, at x 19 in the example above.
-			int z = (int)((this.Height-textEx.Height)/2);
-			e.Graphics.DrawString(this.Text, this.Font, Brushes.Black, right + SPACE, z);
+			int textTop = (int)((this.Height-textSize.Height)/2);
+			e.Graphics.DrawString(this.Text, this.Font, Brushes.Black, right + SPACE, textTop);
 		}
 
 		[DefaultValue("")]

@@ -22,7 +22,6 @@ namespace Pelnero.Dematerializare.CustomControls
 			Rectangle rect = new Rectangle(0, this.TextOffsetY, this.Width, this.Height - this.TextOffsetY);
 			e.Graphics.DrawString(this.Text, this.Font, Brushes.Black, rect);
 			// linii
-			StringFormat format = new StringFormat(StringFormatFlags.FitBlackBox);
 			float indent = 1.5f;
 			// Measures "A" when the text is empty so the line pitch is never zero.
 			string test = (!String.IsNullOrEmpty(this.Text)? this.Text : "A");
@@ -35,7 +34,6 @@ namespace Pelnero.Dematerializare.CustomControls
 				float y = this.TextOffsetY + line * (size.Height - indent);
 				e.Graphics.DrawLine(Pens.Black, 0, y,this.Width, y);
 			}
-			format.Dispose();
 		}
 
 		[DefaultValue("")]
