@@ -47,9 +47,9 @@ namespace Pelnero.Dematerializare.Forms
 			ForeColor = Color.Black;
 
 			//Install here the images, needed only once, no need to install them in each inherited form
-			pictureBoxTitlu.Image = (Image) ResourceHandler.SiglaSmartOP;
-			pictureBoxSigla.Image = (Image) ResourceHandler.Sigla;
-			pictureBoxDreptunghiuri.Image = (Image) ResourceHandler.Dreptunghiuri;
+			pictureBoxTitlu.Image = ResourceHandler.SiglaSmartOP;
+			pictureBoxSigla.Image = ResourceHandler.Sigla;
+			pictureBoxDreptunghiuri.Image = ResourceHandler.Dreptunghiuri;
 		}
 
 		#endregion

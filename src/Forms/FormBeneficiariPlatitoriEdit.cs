@@ -338,9 +338,8 @@ namespace Pelnero.Dematerializare.Forms
 
         private bool IBANExistent(string iban)
         {
-            using (DataSet ds = Isolated.LoadConturi())
+            using (DataSetCont datasetConturi = Isolated.LoadConturi())
             {
-                var datasetConturi = (DataSetCont)ds;
                 foreach (ContRow item in datasetConturi.Cont.Rows)
                 {
                     // The IBAN compare ignores case, so an IBAN differing only in letter case
@@ -366,9 +365,8 @@ namespace Pelnero.Dematerializare.Forms
 
         private bool PersonalizareExistent(string text)
         {
-            using (DataSet ds = Isolated.LoadConturi())
+            using (DataSetCont datasetConturi = Isolated.LoadConturi())
             {
-                var datasetConturi = (DataSetCont)ds;
                 foreach (ContRow item in datasetConturi.Cont.Rows)
                 {
                     // This uses the same duplicate rule as IBANExistent, applied to the label and
