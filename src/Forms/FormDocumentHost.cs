@@ -428,7 +428,7 @@ namespace Pelnero.Dematerializare.Forms
         /// and image export can still go ahead on finished documents. flagFinalizat is passed on to
         /// the handler; printing and image export pass true and the Save button passes false. The
         /// two callbacks let the user store a new payer or beneficiary through the edit form opened
-        /// with id -1.
+        /// with EDIT_FROM_OUTSIDE_INDEX.
         /// </summary>
         private bool SalveazaDocument(bool flagFinalizat)
         {
@@ -454,7 +454,7 @@ namespace Pelnero.Dematerializare.Forms
                         MessageBoxDefaultButton.Button1);
                     if (save)
                     {
-                        using (FormBeneficiariPlatitoriEdit form = new FormBeneficiariPlatitoriEdit(-1, platitorNou))
+                        using (FormBeneficiariPlatitoriEdit form = new FormBeneficiariPlatitoriEdit(FormBeneficiariPlatitoriEdit.EDIT_FROM_OUTSIDE_INDEX, platitorNou))
                         {
                             form.IsModified = true;
                             DialogUtil.ShowDialog(this, form);
@@ -469,7 +469,7 @@ namespace Pelnero.Dematerializare.Forms
                         MessageBoxDefaultButton.Button1);
                     if (save)
                     {
-                        using (FormBeneficiariPlatitoriEdit form = new FormBeneficiariPlatitoriEdit(-1, beneficiarNou))
+                        using (FormBeneficiariPlatitoriEdit form = new FormBeneficiariPlatitoriEdit(FormBeneficiariPlatitoriEdit.EDIT_FROM_OUTSIDE_INDEX, beneficiarNou))
                         {
                             form.IsModified = true;
                             DialogUtil.ShowDialog(this, form);
