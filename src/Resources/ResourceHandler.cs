@@ -101,9 +101,16 @@ namespace Pelnero.Dematerializare.Resources
 
         /// <summary>
         /// An image reads from its stream for as long as it lives, so the Bitmap is built from a
-        /// copy of the resource in memory; the resource stream is disposed as soon as this getter
-        /// returns. The other images are read the same way.
+        /// copy of the resource in memory; the getters dispose the resource stream as soon as they
+        /// return.
         /// </summary>
+        private static Bitmap ReadBitmap(Stream imageStream)
+        {
+            MemoryStream copy = new MemoryStream();
+            imageStream.CopyTo(copy);
+            return (Bitmap)Bitmap.FromStream(copy);
+        }
+
         internal static Bitmap Dreptunghiuri
         {
             get
@@ -112,9 +119,7 @@ namespace Pelnero.Dematerializare.Resources
                 Bitmap bitmap;
                 using (Stream imageStream = execAssembly.GetManifestResourceStream("Pelnero.Dematerializare.Resources.prisavik - dreptunghiuri.png"))
                 {
-                    MemoryStream copy = new MemoryStream();
-                    imageStream.CopyTo(copy);
-                    bitmap = (Bitmap)Bitmap.FromStream(copy);
+                    bitmap = ReadBitmap(imageStream);
                 }
 
                 return bitmap;
@@ -129,9 +134,7 @@ namespace Pelnero.Dematerializare.Resources
                 Bitmap bitmap;
                 using (Stream imageStream = execAssembly.GetManifestResourceStream("Pelnero.Dematerializare.Resources.prisavik - sigla.png"))
                 {
-                    MemoryStream copy = new MemoryStream();
-                    imageStream.CopyTo(copy);
-                    bitmap = (Bitmap)Bitmap.FromStream(copy);
+                    bitmap = ReadBitmap(imageStream);
                 }
                 return bitmap;
             }
@@ -145,9 +148,7 @@ namespace Pelnero.Dematerializare.Resources
                 Bitmap bitmap;
                 using (Stream imageStream = execAssembly.GetManifestResourceStream("Pelnero.Dematerializare.Resources.sigla_prisavik_print.jpg"))
                 {
-                    MemoryStream copy = new MemoryStream();
-                    imageStream.CopyTo(copy);
-                    bitmap = (Bitmap)Bitmap.FromStream(copy);
+                    bitmap = ReadBitmap(imageStream);
                 }
                 return bitmap;
             }
@@ -161,9 +162,7 @@ namespace Pelnero.Dematerializare.Resources
                 Bitmap bitmap;
                 using (Stream imageStream = execAssembly.GetManifestResourceStream("Pelnero.Dematerializare.Resources.prisavik - SmartOP.png"))
                 {
-                    MemoryStream copy = new MemoryStream();
-                    imageStream.CopyTo(copy);
-                    bitmap = (Bitmap)Bitmap.FromStream(copy);
+                    bitmap = ReadBitmap(imageStream);
                 }
                 return bitmap;
             }
@@ -177,9 +176,7 @@ namespace Pelnero.Dematerializare.Resources
                 Bitmap bitmap;
                 using (Stream imageStream = execAssembly.GetManifestResourceStream("Pelnero.Dematerializare.Resources.FormMenu.png"))
                 {
-                    MemoryStream copy = new MemoryStream();
-                    imageStream.CopyTo(copy);
-                    bitmap = (Bitmap)Bitmap.FromStream(copy);
+                    bitmap = ReadBitmap(imageStream);
                 }
                 return bitmap;
             }
